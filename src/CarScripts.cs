@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CarScripts : MonoBehaviour {
+
+	private Transform carSpwnPosition;
+	public GameObject[] Vehicle = new GameObject[4];
+
+	public void CarSpawn(){
+		int CarIndex = PlayerPrefManager.GetSelectedCar();
+		carSpwnPosition = GameObject.FindGameObjectWithTag("CPos").transform;
+		// The saved car index must be a valid Vehicle slot, and an object tagged CPos must exist.
+		Instantiate(Vehicle[CarIndex], new Vector3(carSpwnPosition.position.x, carSpwnPosition.position.y, carSpwnPosition.position.z), carSpwnPosition.rotation);
+	}
+}

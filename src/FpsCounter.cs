@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class FpsCounter : MonoBehaviour {
+
+	float deltaTime = 0.0f;
+	
+	void Update()
+	{
+		// Moving average with weight 0.1. Example: 0.020 and a 0.030 frame give 0.021.
+		deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+	}
+	
+	void OnGUI()
+	{
+		int w = Screen.width, h = Screen.height;
+		
+		GUIStyle style = new GUIStyle();
+		
+		// The label height is 2% of the screen.
+		Rect rect = new Rect(0, 0, w, h * 2 / 100);
+		style.alignment = TextAnchor.UpperLeft;
+		style.fontSize = 20;
+		style.normal.textColor = new Color (0.0f, 0.0f, 0.5f, 1.0f);
+		float msec = deltaTime * 1000.0f;
+		float fps = 1.0f / deltaTime;
+		string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+		GUI.Label(rect, text, style);
+		
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class LookTowardDestination : MonoBehaviour {
+	public GameObject Target;
+	// Use this for initialization
+	void Start () {
+		Target = GameObject.FindGameObjectWithTag ("Destination");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// A destroyed target compares equal to null and triggers a new search, which prefers
+		// "Destination" over "FDestination".
+		if (Target != null) 
+		{
+			transform.LookAt (Target.transform);
+		} else if(GameObject.FindGameObjectWithTag("Destination"))
+		{
+			Target = GameObject.FindGameObjectWithTag ("Destination");
+		}else if(GameObject.FindGameObjectWithTag("FDestination"))
+		{
+			Target = GameObject.FindGameObjectWithTag ("FDestination");
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class RotateAorrow : MonoBehaviour
+{
+    private int count;
+
+
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+
+        // Bobbing counts frames: count 0 to 30 moves up 31 steps of 0.025, 31 to 59 moves down 29
+        // steps, 60 restarts. Its speed follows frame rate, while the spin uses deltaTime at 8
+        // degrees per second.
+        if (count <= 30)
+        {
+            pos.y += 0.025f;
+            count += 1;
+        }
+        else if (count >= 30)
+        {
+            pos.y -= 0.025f;
+            count += 1;
+        }
+        if (count == 60)
+        {
+            count = 0;
+        }
+
+
+        transform.position = new Vector3(transform.position.x, pos.y, transform.position.z);
+        transform.Rotate(0, 0, 8 * Time.deltaTime);
+
+
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+public class TestPause : MonoBehaviour {
+
+	public void Pause(bool Paused)
+	{
+		
+		if (Paused) {
+			
+			// The freeze comes one second late. WaitForSeconds runs on scaled time, which is still
+			// 1 during the wait.
+			StartCoroutine (WaitForSec ());
+		} else {
+			Time.timeScale = 1f;
+		}
+	}
+
+
+	IEnumerator WaitForSec()
+	{
+		yield return new WaitForSeconds (1f);
+		Time.timeScale = 0f;
+	}
+}
