@@ -112,9 +112,7 @@ public class ObjectiveSelection : MonoBehaviour
         {
 
         }
-        // Only missions 0 to 3 are saved; mission 4 still applies its presets without changing the
-        // stored mission.
-        if (Smission < 4) PlayerPrefManager.SetSelectedMission(Smission);
+        PlayerPrefManager.SetSelectedMission(Smission);
         if (Smission == 0) { buttonClickedL(2); buttonClickedO(3); }
         else if (Smission == 1) { buttonClickedL(3); buttonClickedO(3); }
         else if (Smission == 2) { buttonClickedL(3); buttonClickedO(4); }

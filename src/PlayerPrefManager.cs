@@ -94,6 +94,7 @@ public static class PlayerPrefManager
 
     public static void SetTotalStarsGet(int Stars)
     {
+        PlayerPrefs.SetInt("CurrentStars", PlayerPrefs.GetInt("CurrentStars") + Stars);
     }
 
     public static int GetTotalStars()
@@ -108,6 +109,7 @@ public static class PlayerPrefManager
 
     public static void SetStarsOnCrntMission(int CrntMission)
     {
+        PlayerPrefs.SetInt("MissioStars" + CrntMission, PlayerPrefs.GetInt("MissioStars" + CrntMission) + 1);
     }
 
     public static int GetStarsOnCrntMission(int CrntMission)
@@ -230,8 +232,8 @@ public static class PlayerPrefManager
     }
     public static int GetCarsindex(string name)
     {
-        // Accepts plain and " (P)" names and returns 0 to 8, matching GetCarsname; Pakistan,
-        // India, Spain, France and unknown names all return 0, the same as Japan.
+        // Accepts plain and " (P)" names and returns 0 to 12, matching GetCarsname; unknown
+        // names return 0, the same as Japan.
         switch (name)
         {
             case "Japan":
@@ -269,6 +271,22 @@ public static class PlayerPrefManager
             case "Rusia":
             case "Rusia (P)":
                 return 8;
+
+            case "Pakistan":
+            case "Pakistan (P)":
+                return 9;
+
+            case "India":
+            case "India (P)":
+                return 10;
+
+            case "Spain":
+            case "Spain (P)":
+                return 11;
+
+            case "France":
+            case "France (P)":
+                return 12;
 
         }
         return 0;

@@ -11,10 +11,10 @@ public class RotateAorrow : MonoBehaviour
     {
         Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
-        // Bobbing counts frames: count 0 to 30 moves up 31 steps of 0.025, 31 to 59 moves down 29
+        // Bobbing counts frames: count 0 to 29 moves up 30 steps of 0.025, 30 to 59 moves down 30
         // steps, 60 restarts. Its speed follows frame rate, while the spin uses deltaTime at 8
         // degrees per second.
-        if (count <= 30)
+        if (count < 30)
         {
             pos.y += 0.025f;
             count += 1;

@@ -285,6 +285,12 @@ public class SelectCar : MonoBehaviour {
 		
 	}
 
+	//Buy button: the price of the bought truck is taken from cash
+	public void BuyTruckBtnClick()
+	{
+		PlayerPrefManager.RemainingCash (getCurrentCash () - BuyTruck ());
+	}
+
 
 
 }
