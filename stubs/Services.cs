@@ -28,5 +28,5 @@ public static class SocialNetworks {
 
 // Only needs to exist: CoinCollector imports it and calls nothing in it.
 namespace UnityStandardAssets.Cameras {
-	public class AbstractTargetFollower : MonoBehaviour { }
+	public static class ImportedOnly { }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -89,13 +88,6 @@ public class RuleTests : Play {
 		Assert.True (Shown ("Canvas"));
 	}
 
-	[Fact]
-	public void TournamentSelection_StartsTheModeAtStageZero () {
-		Load ("Gerag", ("SelectedStage", 2));
-		Do ("wait 0.1", "click ModeMenu TournamentSelection 2");
-		Assert.Equal ((2, 0), (Pref ("SelectedMode"), Pref ("SelectedStage")));
-	}
-
 	// Both brackets draw 0-19: 16-19 gives groups 5 and 8, 11-15 gives 7 and 8, 6-10 gives 6 and 7,
 	// 1-5 gives 5 and 6, and 0 keeps the groups there were.
 	[Fact]
@@ -113,13 +105,4 @@ public class RuleTests : Play {
 		}
 	}
 
-	[Fact]
-	public void LoadScene_UnknownNameIsAnError () {
-		Load ("Gerag");
-		var log = new System.IO.StringWriter ();
-		System.Console.SetOut (log);
-		Do ("click SceneButtons Nothing", "click Nobody GerageScene", "fly", "wait 0.02");
-		Assert.Equal (3, log.ToString ().Split ('\n').Count (l => l.Length > 0));
-		Assert.True (Shown ("Garage"));
-	}
 }

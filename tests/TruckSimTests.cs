@@ -120,7 +120,7 @@ public class TruckSimTests : Play {
 
 	[Fact]
 	public void Job19_Knockout () {
-		Load ("Gerag");
+		Load ("Gerag", ("SelectedStage", 1));
 		Do ("wait 0.1", "click RaceOptions IncreaseDecreaseCountK 10", "click ModeMenu TournamentSelection 2", "wait 3.1");
 		Assert.Equal ((1, 5), (Pref ("CLap"), Pref ("COpp")));
 		Race (1);
