@@ -30,6 +30,12 @@ static class Scenes {
 	static GameObject[] Numbered (string name, int count, bool active = false, string tag = "Untagged") =>
 		Enumerable.Range (0, count).Select (i => Obj (name + i, active, tag)).ToArray ();
 
+	static GameObject[] Under (GameObject parent, GameObject[] children) {
+		foreach (GameObject child in children)
+			child.transform.parent = parent.transform;
+		return children;
+	}
+
 	static GameObject[] Screens (string name) {
 		GameObject[] screens = Numbered (name, 5);
 		screens[0].SetActive (true);
@@ -138,7 +144,7 @@ static class Scenes {
 		score.SkidCounter = With<Image> ("SkidBar");
 		score.CrntGameText = With<Text> ("Reward");
 		score.Gm = gm;
-		score.Positions = Texts ("Position", 6);
+		score.Positions = Texts ("Position", 7);
 		score.CDR = Numbered ("PositionRow", 6, true);
 		score.Flags = Images ("PositionFlag", 8);
 		score.GetFlags = flags;
@@ -173,9 +179,9 @@ static class Scenes {
 			At (Obj ("Checkpoint3", false, "Destination"), 200, 0, 0),
 			At (Obj ("FinishLine", false, "FDestination"), -20, 2, 0)
 		};
-		missions.Aicars = Numbered ("AiCar", 6, true);
 		missions.AiTCars = Objs (true, "MissionRivals", "TournamentRivals");
-		missions.TAicars = Numbered ("TournamentCar", 9);
+		missions.Aicars = Under (missions.AiTCars[0], Numbered ("AiCar", 6, true));
+		missions.TAicars = Under (missions.AiTCars[1], Numbered ("TournamentCar", 9));
 		missions.WaitCounter = With<Text> ("Counter");
 		missions._Counting = Clips ("three", "two", "one", "go");
 

@@ -34,6 +34,9 @@ public class TruckSimTests : Play {
 		Do ("wait 0.2");
 		Assert.Equal ("", Text ("Counter"));
 		Assert.Equal ("three two one go", string.Join (" ", Get<AudioSource> ("LevelManager").oneShots.Select (c => c.name)));
+		PlayerPrefs.SetInt ("SelectedMode", 1);
+		host.Load ("TruckSim");
+		Assert.True (Shown ("TournamentCar0") && !Shown ("AiCar0"));
 	}
 
 	[Fact]
