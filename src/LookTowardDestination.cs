@@ -9,9 +9,9 @@ public class LookTowardDestination : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// A destroyed target compares equal to null and triggers a new search, which prefers
-		// "Destination" over "FDestination".
-		if (Target != null) 
+		// A destroyed or deactivated target (a passed checkpoint) triggers a new search, which
+		// prefers "Destination" over "FDestination".
+		if (Target != null && Target.activeInHierarchy) 
 		{
 			transform.LookAt (Target.transform);
 		} else if(GameObject.FindGameObjectWithTag("Destination"))

@@ -263,10 +263,12 @@ public class TruckSimTests : Play {
 		Assert.Equal (9.6f, model.eulerAngles.z, 2);
 		Do ("wait 0.6");
 		Assert.Equal (2.75f, model.position.y, 4);
-		Do ("touch Car Checkpoint1", "touch Car Checkpoint2", "touch Car Checkpoint3");
-		UnityEngine.Object.DestroyImmediate (Get<LookTowardDestination> ("Arrow").Target);
-		Do ("wait 0.04");
+		Do ("touch Car Checkpoint1", "wait 0.04");
+		Assert.Equal ("(0.41, 45, 0)", arrow.eulerAngles.ToString ());
+		Do ("touch Car Checkpoint2", "touch Car Checkpoint3", "wait 0.04");
 		Assert.Equal (270, arrow.eulerAngles.y, 2);
+		Do ("touch Car FinishLine", "wait 0.04");
+		Assert.Equal (0, arrow.eulerAngles.y, 2);
 	}
 
 	[Fact]
