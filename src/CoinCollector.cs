@@ -162,9 +162,12 @@ public class CoinCollector : MonoBehaviour {
 	}
 	/// <summary>
 	/// Each call stores Timer in the next finish slot. After opp calls the race ends even if the
-	/// player has not finished.
+	/// player has not finished. Once the player has finished, calls are ignored, so the player's
+	/// time stays in its slot and the race ends only once.
 	/// </summary>
 	public void WinnCarsPos(){
+		if (count >= Laps)
+			return;
 		OppTimer[CarsP] = Timer;
 		CarsP++;
 		if(CarsP == opp){

@@ -70,12 +70,14 @@ public class MovingPlan : MonoBehaviour
 		
 
 		float Magx = CPositionCar.x - PositionCar.x;
+		TMagx = Magx;
 		if (Magx < 0)
 		{
 			TMagx = Magx * -1;
 		}
 
 		float Magz = CPositionCar.z - PositionCar.z;
+		TMagz = Magz;
 		if (Magz < 0)
 		{
 			TMagz = Magz * -1;
@@ -122,7 +124,8 @@ public class MovingPlan : MonoBehaviour
 
 	void OnTriggerStay(Collider OtherObj)
 	{
-		if (OtherObj.tag == "CarBack")
+		// While the plane idles after a jump, staying in the trigger starts no other jump.
+		if (OtherObj.tag == "CarBack" && !TriggerHit)
 		{
 			TriggerHit = true;
 			StartCoroutine(MoveBack());

@@ -56,8 +56,8 @@ public class PosuePanel : MonoBehaviour
     }
     void Update()
     {
-        // Once paused or finished, EscapeButtonClick blocks both checks below, so the result panel
-        // and its ad run only once per finish.
+        // Once paused or finished, EscapeButtonClick blocks both checks below; isGameOver keeps the
+        // result panel and its ad to one run per finish, after a resume too.
         if (!EscapeButtonClick)
         {
             // GetKey is true on every frame the key is held; the flag set by PouseButtonClick
@@ -70,6 +70,7 @@ public class PosuePanel : MonoBehaviour
             {
                 PausePanel.SetActive(false);
                 EscapeButtonClick = true;
+                isGameOver = true;
                 GameStatusCheck();
                 BgSoundOnOff.GamePoused();
                 StartCoroutine(ShowInter());

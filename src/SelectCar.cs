@@ -134,6 +134,11 @@ public class SelectCar : MonoBehaviour {
 		{
 			VechileNameShow.text="Poresha";
 		}
+		else
+		{
+			// No name is known for the other cars; the previous car's name must not stay.
+			VechileNameShow.text="";
+		}
 	}
 
 	// Use this for initialization

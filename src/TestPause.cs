@@ -12,6 +12,8 @@ public class TestPause : MonoBehaviour {
 			// 1 during the wait.
 			StartCoroutine (WaitForSec ());
 		} else {
+			// A freeze still pending from a pause less than a second ago must not come after this.
+			StopAllCoroutines ();
 			Time.timeScale = 1f;
 		}
 	}

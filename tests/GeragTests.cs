@@ -26,6 +26,7 @@ public class GeragTests : Play {
 		Do ("click Garage changeCarP", "click Garage changeCarP");
 		Assert.Equal (7, Pref ("SelectedCar"));
 		Assert.Equal (" 150", Text ("SpeedPrice"));
+		Assert.Equal ("", Text ("CarName"));
 	}
 
 	[Fact]

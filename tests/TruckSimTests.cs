@@ -295,8 +295,10 @@ public class TruckSimTests : Play {
 		Assert.Equal (90, plane.eulerAngles.y, 2);
 		Do ("stay FollowPlane CarBack", "move Car 100 0 0", "wait 0.12");
 		Assert.Equal (new Vector3 (100, 0, 30), plane.position);
-		Do ("move Car 300 0 0", "wait 4.8");
+		Do ("stay FollowPlane CarBack", "move Car 300 0 0", "wait 4.8");
 		Assert.Equal (new Vector3 (100, 0, 30), plane.position);
+		Do ("wait 0.4", "stay FollowPlane CarBack", "move Car 290 0 0", "wait 0.12");
+		Assert.Equal (new Vector3 (250, 0, 0), plane.position);
 	}
 
 	[Fact]
@@ -307,6 +309,8 @@ public class TruckSimTests : Play {
 		Do ("wait 0.2");
 		Assert.Equal (0, Time.timeScale);
 		Do ("click SlowPause Pause false");
+		Assert.Equal (1, Time.timeScale);
+		Do ("click SlowPause Pause true", "wait 0.5", "click SlowPause Pause false", "wait 0.6");
 		Assert.Equal (1, Time.timeScale);
 	}
 
