@@ -4,7 +4,7 @@ using Xunit;
 
 public class GeragTests : Play {
 	[Fact]
-	public void Job07_CarSelection () {
+	public void CarSelection () {
 		PlayerPrefs.SetFloat ("CarSpeed7", 2);
 		Load ("Gerag", ("SelectedCar", 7), ("Car7", 1));
 		Do ("wait 0.1");
@@ -30,7 +30,7 @@ public class GeragTests : Play {
 	}
 
 	[Fact]
-	public void Job08_BuyCar () {
+	public void BuyCar () {
 		Load ("Gerag", ("CurrentCash", 2500));
 		Do ("wait 0.1", "click Garage changeCar", "click Garage changeCar", "click Garage BuyTruckBtnClick");
 		Assert.Equal (500, Pref ("CurrentCash"));
@@ -44,7 +44,7 @@ public class GeragTests : Play {
 	}
 
 	[Fact]
-	public void Job09_Upgrades () {
+	public void Upgrades () {
 		Load ("Gerag", ("CurrentCash", 300));
 		Do ("wait 0.1", "click Garage UpgradeSpeedCar", "click Garage UpgradeEngineCar", "click Garage UpgradeTyreCar");
 		Assert.Equal ("150", Text ("Cash"));
@@ -57,7 +57,7 @@ public class GeragTests : Play {
 	}
 
 	[Fact]
-	public void Job10_GarageSound () {
+	public void GarageSound () {
 		Load ("Gerag", ("SoundMain", 1));
 		Do ("wait 0.1", "click GarageSound ButtonClickSound");
 		var sound = Get<AudioSource> ("GarageSound");
@@ -76,7 +76,7 @@ public class GeragTests : Play {
 	}
 
 	[Fact]
-	public void Job11_SceneButtons () {
+	public void SceneButtons () {
 		Load ("Gerag");
 		Do ("click SceneButtons MainMenuScene", "wait 0.02");
 		Assert.True (Shown ("Title"));
@@ -87,7 +87,7 @@ public class GeragTests : Play {
 	}
 
 	[Fact]
-	public void Job12_ModeChoiceAndStart () {
+	public void ModeChoiceAndStart () {
 		Load ("Gerag", ("SelectedMode", 2), ("CurrentCash", 1000));
 		Do ("wait 0.1");
 		Assert.True (Shown ("KnockoutSelector"));
@@ -107,7 +107,7 @@ public class GeragTests : Play {
 	}
 
 	[Fact]
-	public void Job13_RaceOptions () {
+	public void RaceOptions () {
 		Load ("Gerag", ("SelectedMission", 3));
 		Do ("wait 0.1");
 		Assert.Equal ((1, 2, 0), (Pref ("CLap"), Pref ("COpp"), Pref ("UCountry")));

@@ -5,7 +5,7 @@ using Xunit;
 
 public class MainMenuTests : Play {
 	[Fact]
-	public void Job01_TitleScreen () {
+	public void TitleScreen () {
 		Load ("MainMenu");
 		Do ("wait 0.1");
 		Assert.Equal (new Color (1, 1, 1, 0), Get<Image> ("FadePanel").fadeTo);
@@ -27,7 +27,7 @@ public class MainMenuTests : Play {
 	}
 
 	[Fact]
-	public void Job02_MenuMusic () {
+	public void MenuMusic () {
 		Load ("MainMenu", ("SoundMain", 1));
 		Do ("wait 0.1", "click MenuMusic ButtonClickSound");
 		var music = Get<AudioSource> ("MenuMusic");
@@ -44,7 +44,7 @@ public class MainMenuTests : Play {
 	}
 
 	[Fact]
-	public void Job03_ExitDialog () {
+	public void ExitDialog () {
 		Load ("MainMenu");
 		Do ("key Escape");
 		Assert.False (Shown ("ExitPanel"));
@@ -57,7 +57,7 @@ public class MainMenuTests : Play {
 	}
 
 	[Fact]
-	public void Job04_ShareRateBannerRemoveAds () {
+	public void ShareRateBannerRemoveAds () {
 		Load ("MainMenu", ("CurrentCash", 750));
 		Do ("click RateShare ShareNow", "click RateShare CurrentRateNow", "click RateShare ShowBannerForStart", "click RateShare Hidebanner");
 		Assert.Contains ("My Best Score: 750", SocialNetworks.shared.Last ());
@@ -73,7 +73,7 @@ public class MainMenuTests : Play {
 	}
 
 	[Fact]
-	public void Job05_ControlType () {
+	public void ControlType () {
 		Load ("MainMenu", ("ControlType", 1));
 		Do ("wait 0.1", "click Settings ShowSettingPanel");
 		Assert.True (Shown ("SettingPanel") && Shown ("AccelerometerControl"));
@@ -93,7 +93,7 @@ public class MainMenuTests : Play {
 	}
 
 	[Fact]
-	public void Job06_ScreenNavigation () {
+	public void ScreenNavigation () {
 		Load ("MainMenu");
 		Do ("wait 0.1", "click MenuScreens NextScreen");
 		Assert.True (Shown ("MenuScreen1") && !Shown ("MenuScreen0"));

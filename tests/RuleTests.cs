@@ -4,7 +4,7 @@ using Xunit;
 // The rules, branches and error paths that the jobs rest on.
 public class RuleTests : Play {
 	[Fact]
-	public void Job33_SaveStore () {
+	public void SaveStore () {
 		PlayerPrefManager.SetCurrentCash (500);
 		PlayerPrefManager.SetCurrentCash (235);
 		Assert.Equal (735, PlayerPrefManager.GetCurrentCash ());

@@ -9,7 +9,7 @@ public class TruckSimTests : Play {
 	const RigidbodyConstraints Frozen = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
 
 	[Fact]
-	public void Job14_PlayerCar () {
+	public void PlayerCar () {
 		Load ("TruckSim", ("SelectedCar", 5));
 		GameObject car = host.Find ("Car");
 		Assert.Equal ("PlayerCar5(Clone)", car.name);
@@ -17,7 +17,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job15_RaceStart () {
+	public void RaceStart () {
 		Load ("TruckSim", ("COpp", 3));
 		Assert.True (Shown ("AiCar2") && Shown ("MissionRivals"));
 		Assert.False (Shown ("AiCar3") || Shown ("TournamentRivals"));
@@ -40,7 +40,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job16_RaceProgress () {
+	public void RaceProgress () {
 		Load ("TruckSim", ("CLap", 2), ("COpp", 2));
 		Do ("wait 0.1", "touch Car Checkpoint1");
 		var sound = Get<AudioSource> ("Canvas");
@@ -61,7 +61,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job17_RaceEndAndReward () {
+	public void RaceEndAndReward () {
 		Load ("TruckSim", ("CLap", 1), ("COpp", 2), ("CurrentCash", 50), ("UCountry", 9));
 		Do ("move Car 0 0 100", "wait 0.1", "click Car CarsPositioning 5 Rusia");
 		Race (1);
@@ -88,7 +88,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job18_Tournament () {
+	public void Tournament () {
 		Load ("Gerag");
 		Do ("wait 0.1", "click RaceOptions IncreaseDecreaseCountT 10", "click ModeMenu TournamentSelection 1", "wait 3.1");
 		Assert.True (Shown ("TournamentRivals") && Shown ("TournamentCar4") && !Shown ("TournamentCar5"));
@@ -122,7 +122,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job19_Knockout () {
+	public void Knockout () {
 		Load ("Gerag", ("SelectedStage", 1));
 		Do ("wait 0.1", "click RaceOptions IncreaseDecreaseCountK 10", "click ModeMenu TournamentSelection 2", "wait 3.1");
 		Assert.Equal ((1, 5), (Pref ("CLap"), Pref ("COpp")));
@@ -144,7 +144,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job20_SkidScore () {
+	public void SkidScore () {
 		Load ("TruckSim", ("CLap", 1), ("COpp", 2));
 		Do ("wait 0.1");
 		for (int i = 0; i < 1250; i++)
@@ -160,7 +160,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job21_PauseAndResultMenu () {
+	public void PauseAndResultMenu () {
 		Load ("TruckSim");
 		Do ("wait 10.9");
 		Assert.False (Shown ("GameplayButton"));
@@ -185,7 +185,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job22_RestartAndBackToGarage () {
+	public void RestartAndBackToGarage () {
 		Load ("TruckSim");
 		Do ("wait 0.1", "key Escape", "click SlowPause Pause true", "wait 1.1");
 		GameObject camera = host.Find ("RaceCamera"), menu = host.Find ("MenuPanel");
@@ -203,7 +203,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job23_Obstacle () {
+	public void Obstacle () {
 		Load ("TruckSim");
 		Do ("wait 4", "touch Car Obstacle", "wait 0.02");
 		var engine = Get<RCC_CarControllerV3> ("Car");
@@ -217,7 +217,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job24_Passengers () {
+	public void Passengers () {
 		Load ("TruckSim");
 		Do ("wait 4", "touch Car Passenger1", "wait 0.02");
 		Assert.False (Shown ("Passenger1"));
@@ -227,7 +227,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job25_TyreChange () {
+	public void TyreChange () {
 		Load ("TruckSim");
 		Do ("wait 0.1", "touch Car TyreChange", "wait 12.8");
 		Assert.True (Shown ("TyreDirection") && Shown ("TyreChecks") && Shown ("TyreIcon") && !Shown ("TyreChange"));
@@ -236,7 +236,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job26_RaceSound () {
+	public void RaceSound () {
 		Load ("TruckSim", ("BgMusic", 1));
 		Do ("wait 0.1");
 		Assert.False (Get<AudioSource> ("GameManager").isPlaying);
@@ -254,7 +254,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job27_DirectionArrow () {
+	public void DirectionArrow () {
 		Load ("TruckSim");
 		Do ("wait 1.2");
 		Transform arrow = host.Find ("Arrow").transform, model = host.Find ("ArrowModel").transform;
@@ -272,7 +272,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job28_CamerasAndLights () {
+	public void CamerasAndLights () {
 		Load ("TruckSim");
 		Do ("wait 3.9");
 		Assert.True (Shown ("Camera1"));
@@ -283,7 +283,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job29_FollowPlane () {
+	public void FollowPlane () {
 		Load ("TruckSim");
 		Transform plane = host.Find ("FollowPlane").transform;
 		Do ("wait 0.1", "move Car 100 0 -10");
@@ -302,7 +302,7 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job30_SlowPause () {
+	public void SlowPause () {
 		Load ("TruckSim");
 		Do ("click SlowPause Pause true", "wait 0.9");
 		Assert.Equal (1, Time.timeScale);
@@ -315,14 +315,14 @@ public class TruckSimTests : Play {
 	}
 
 	[Fact]
-	public void Job31_FrameCounter () {
+	public void FrameCounter () {
 		Load ("TruckSim");
 		Do ("wait 2");
 		Assert.Contains ("20.0 ms (50 fps)", GUI.labels);
 	}
 
 	[Fact]
-	public void Job32_TriggerLog () {
+	public void TriggerLog () {
 		Load ("TruckSim");
 		var log = new StringWriter ();
 		Console.SetOut (log);
