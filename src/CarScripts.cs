@@ -14,6 +14,6 @@ public class CarScripts : MonoBehaviour {
 		int CarIndex = PlayerPrefManager.GetSelectedCar();
 		carSpwnPosition = GameObject.FindGameObjectWithTag("CPos").transform;
 		// The saved car index must be a valid Vehicle slot, and an object tagged CPos must exist.
-		Instantiate(Vehicle[CarIndex], new Vector3(carSpwnPosition.position.x, carSpwnPosition.position.y, carSpwnPosition.position.z), carSpwnPosition.rotation);
+		Instantiate(Vehicle[CarIndex], carSpwnPosition.position, carSpwnPosition.rotation);
 	}
 }

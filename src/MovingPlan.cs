@@ -12,12 +12,12 @@ public class MovingPlan : MonoBehaviour
 	private void Start()
 	{
 		Target = GameObject.FindGameObjectWithTag("Car").GetComponent<Transform>();
-		PositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z);
+		PositionCar = Target.position;
 	}
 
 	private System.Collections.IEnumerator MovePlane()
 	{
-		Vector3 CPositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z);
+		Vector3 CPositionCar = Target.position;
 		float Magx = CPositionCar.x - PositionCar.x;
 		float Magz = CPositionCar.z - PositionCar.z;
 		// Each axis is checked separately against Delta, so moving 50 on both x and z (about 71
@@ -25,7 +25,7 @@ public class MovingPlan : MonoBehaviour
 		if (Magx > Delta || Magz > Delta || Magx < -Delta || Magz < -Delta)
 		{
 			PositionCar = CPositionCar;
-			angle = new Vector3(Target.eulerAngles.x, Target.eulerAngles.y, Target.eulerAngles.z);
+			angle = Target.eulerAngles;
 		}
 		yield return new WaitForSeconds(3);
 		ChangePos();
@@ -37,8 +37,8 @@ public class MovingPlan : MonoBehaviour
 		// Update start the next cycle.
 		if (wait)
 		{
-			transform.eulerAngles = new Vector3(angle.x, angle.y, angle.z);
-			transform.position = new Vector3(PositionCar.x, PositionCar.y, PositionCar.z);
+			transform.eulerAngles = angle;
+			transform.position = PositionCar;
 			wait = false;	
 		}
 	}
@@ -46,7 +46,7 @@ public class MovingPlan : MonoBehaviour
 	private System.Collections.IEnumerator WaitOver()
 	{
 		// Update stays idle for these 5 s. The next MovePlane then measures from this snapshot.
-		PositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z);
+		PositionCar = Target.position;
 		yield return new WaitForSeconds(5);
 
 		TriggerHit = false;
@@ -63,10 +63,10 @@ public class MovingPlan : MonoBehaviour
 		float TMagz = 0;
 		wait = false;
 
-		Vector3 CPositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z);
+		Vector3 CPositionCar = Target.position;
 		// Two samples 0.1 s apart give the car's direction of travel.
 		yield return new WaitForSeconds(0.1f);
-		Vector3 PositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z);
+		Vector3 PositionCar = Target.position;
 		
 
 		float Magx = CPositionCar.x - PositionCar.x;
@@ -89,12 +89,12 @@ public class MovingPlan : MonoBehaviour
 		{
 			if (Magx < 0)
 			{
-				angle = new Vector3(Target.eulerAngles.x, Target.eulerAngles.y, Target.eulerAngles.z);
+				angle = Target.eulerAngles;
 				PositionCar = new Vector3(Target.position.x + 40, Target.position.y, Target.position.z);
 			}
 			else
 			{
-				angle = new Vector3(Target.eulerAngles.x, Target.eulerAngles.y, Target.eulerAngles.z);
+				angle = Target.eulerAngles;
 				PositionCar = new Vector3(Target.position.x - 40, Target.position.y, Target.position.z);
 			}
 			
@@ -103,20 +103,20 @@ public class MovingPlan : MonoBehaviour
 		{
 			if (Magz < 0)
 			{
-				angle = new Vector3(Target.eulerAngles.x, Target.eulerAngles.y, Target.eulerAngles.z);
+				angle = Target.eulerAngles;
 				PositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z + 30);
 
 			}
 			else
 			{
-				angle = new Vector3(Target.eulerAngles.x, Target.eulerAngles.y, Target.eulerAngles.z);
+				angle = Target.eulerAngles;
 				PositionCar = new Vector3(Target.position.x, Target.position.y, Target.position.z - 30);
 
 			}
 			
 		}
-		transform.eulerAngles = new Vector3(angle.x, angle.y, angle.z);
-		transform.position = new Vector3(PositionCar.x, PositionCar.y, PositionCar.z);
+		transform.eulerAngles = angle;
+		transform.position = PositionCar;
 		
 
 		StartCoroutine(WaitOver());

@@ -9,7 +9,7 @@ public class RotateAorrow : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        Vector3 pos = transform.position;
 
         // Bobbing counts frames: count 0 to 29 moves up 30 steps of 0.025, 30 to 59 moves down 30
         // steps, 60 restarts. Its speed follows frame rate, while the spin uses deltaTime at 8
@@ -30,7 +30,7 @@ public class RotateAorrow : MonoBehaviour
         }
 
 
-        transform.position = new Vector3(transform.position.x, pos.y, transform.position.z);
+        transform.position = pos;
         transform.Rotate(0, 0, 8 * Time.deltaTime);
 
 

@@ -23,7 +23,7 @@ public class SelectCar : MonoBehaviour {
 		
 		// Spawns at the "tPos" marker, turned 15 degrees about Y, then shows the name for the same
 		// index.
-		Instantiate (Vehicle[count], new Vector3 (truckPosition.position.x,truckPosition.position.y,truckPosition.position.z), Quaternion.Euler(0f,15f,0f));
+		Instantiate (Vehicle[count], truckPosition.position, Quaternion.Euler(0f,15f,0f));
 		VechileName (count);
 	}
 	void SetTruckPosition()
