@@ -220,9 +220,8 @@ public class CoinCollector : MonoBehaviour {
 	/// If Cname already ranks above i, nothing changes.
 	/// </summary>
 	public void CarsPositioning(int CarWaypoints, string Cname){
-		int Way = CarWaypoints;
 		for (int i = 0; i <= opp; i++) {
-			if (Way > AiCarsPositionD [i]) {
+			if (CarWaypoints > AiCarsPositionD [i]) {
 				for (int j = 0; j <= opp; j++) {
 					if (Carsname [j] == Cname) {
 						for (int k = j; k >= i; k--) {
@@ -230,7 +229,7 @@ public class CoinCollector : MonoBehaviour {
 								AiCarsPositionD [k] = AiCarsPositionD [k - 1];
 								Carsname [k] = Carsname [k - 1];
 							} else {
-								AiCarsPositionD [k] = Way;
+								AiCarsPositionD [k] = CarWaypoints;
 								Carsname [k] = Cname;
 							}
 						}

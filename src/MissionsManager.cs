@@ -67,7 +67,6 @@ public class MissionsManager : MonoBehaviour {
 	}
 	void OppCarDisplay(){
 		if (PlayerPrefManager.GetMode () == 0) {
-			int selMi = PlayerPrefManager.GetSelectedMission ();
 			int opps = PlayerPrefManager.GetOpp ();
 			// Hides Aicars from index opps up to 5. Example: opps 3 hides slots 3, 4 and 5.
 			showAiCars (opps);

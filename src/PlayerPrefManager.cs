@@ -56,8 +56,7 @@ public static class PlayerPrefManager
 
     public static int GetSelectedMission()
     {
-        int j = PlayerPrefs.GetInt("SelectedMission");
-        return j;
+        return PlayerPrefs.GetInt("SelectedMission");
     }
 
     public static void SetTotalMissionsDone()

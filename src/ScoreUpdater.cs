@@ -55,7 +55,6 @@ public class ScoreUpdater : MonoBehaviour
         CheckPointSound = GetComponent<AudioSource>();
         audio = GetComponent<AudioSource>();
         cashTxt.text = "0";
-        int mission = PlayerPrefManager.GetSelectedMission() + 1;
         // Shows 1/laps here; each later call shows the current count, then advances it, stopping
         // at the lap total.
         CurrntStops();

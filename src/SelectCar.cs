@@ -46,9 +46,7 @@ public class SelectCar : MonoBehaviour {
 	//get current cash at the time
 	int getCurrentCash()
 	{
-		int cash= PlayerPrefManager.GetCurrentCash ();
-
-		return cash;
+		return PlayerPrefManager.GetCurrentCash ();
 
 	}
 
