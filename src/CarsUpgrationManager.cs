@@ -27,19 +27,19 @@ public class CarsUpgrationManager : MonoBehaviour {
 
 		// Prices read Carcount, which every caller passes as Carindex. Speed costs 50 + 50 per
 		// level, so level 2 costs 150.
-		float Speedcomma = PlayerPrefManager.GetUpgradeSpeed (Carcount);
-		int SpeedCash = (int)(50 + (Speedcomma * 50));
-		SpeetT.text = " "+SpeedCash;
+		float Level = PlayerPrefManager.GetUpgradeSpeed (Carcount);
+		int Price = (int)(50 + (Level * 50));
+		SpeetT.text = " "+Price;
 
-		Speedcomma = PlayerPrefManager.GetUpgradeEngine (Carcount);
+		Level = PlayerPrefManager.GetUpgradeEngine (Carcount);
 		// Engine costs 70 + 60 per level, so level 2 costs 190.
-		SpeedCash = (int)(70 + (Speedcomma * 60));
-		EngineT.text = " "+SpeedCash;
+		Price = (int)(70 + (Level * 60));
+		EngineT.text = " "+Price;
 
-		Speedcomma = PlayerPrefManager.GetUpgradeTyre (Carcount);
+		Level = PlayerPrefManager.GetUpgradeTyre (Carcount);
 		// Tyres cost 30 + 30 per level, so level 2 costs 90.
-		SpeedCash = (int)(30 + (Speedcomma * 30));
-		TyreT.text = " "+SpeedCash;
+		Price = (int)(30 + (Level * 30));
+		TyreT.text = " "+Price;
 	}
 
 	public void NextCar() {
@@ -61,16 +61,16 @@ public class CarsUpgrationManager : MonoBehaviour {
 
 	public void UpgradeSpeedCar() {
 		int Cash = PlayerPrefManager.GetCurrentCash ();
-		float Speedcomma = PlayerPrefManager.GetUpgradeSpeed (Carcount);
+		float Level = PlayerPrefManager.GetUpgradeSpeed (Carcount);
 		// Same formula as the shown price, so the charge matches the label.
-		int CompleteSpeedCash = (int)(50 + (Speedcomma * 50));
+		int Price = (int)(50 + (Level * 50));
 		// Exact cash is enough; otherwise nothing is saved or charged.
-		if (Cash >= CompleteSpeedCash) {
-			Speedcomma += 1;
-			PlayerPrefManager.SetUpgradeSpeed (Carcount, Speedcomma);
+		if (Cash >= Price) {
+			Level += 1;
+			PlayerPrefManager.SetUpgradeSpeed (Carcount, Level);
 
 			//remove the coins ffor this upgradation
-			Cash -= CompleteSpeedCash;
+			Cash -= Price;
 			// Cash is saved before the refresh so the label reads the new amount.
 			PlayerPrefManager.RemainingCash (Cash);
 			SeletedCarDetail (Carcount);
@@ -83,14 +83,14 @@ public class CarsUpgrationManager : MonoBehaviour {
 
 	public void UpgradeEngineCar() {
 		int Cash = PlayerPrefManager.GetCurrentCash ();
-		float Speedcomma = PlayerPrefManager.GetUpgradeEngine (Carcount);
-		int CompleteSpeedCash = (int)(70 + (Speedcomma * 60));
-		if (Cash >= CompleteSpeedCash) {
-			Speedcomma += 1;
-			PlayerPrefManager.SetUpgradeEngine (Carcount, Speedcomma);
+		float Level = PlayerPrefManager.GetUpgradeEngine (Carcount);
+		int Price = (int)(70 + (Level * 60));
+		if (Cash >= Price) {
+			Level += 1;
+			PlayerPrefManager.SetUpgradeEngine (Carcount, Level);
 
 			//remove the coins ffor this upgradation
-			Cash -= CompleteSpeedCash;
+			Cash -= Price;
 			PlayerPrefManager.RemainingCash (Cash);
 			SeletedCarDetail (Carcount);
 			CashT.text = "" + PlayerPrefManager.GetCurrentCash ();
@@ -102,14 +102,14 @@ public class CarsUpgrationManager : MonoBehaviour {
 
 	public void UpgradeTyreCar() {
 		int Cash = PlayerPrefManager.GetCurrentCash ();
-		float Speedcomma = PlayerPrefManager.GetUpgradeTyre (Carcount);
-		int CompleteSpeedCash = (int)(30 + (Speedcomma * 30));
-		if (Cash >= CompleteSpeedCash) {
-			Speedcomma += 1;
-			PlayerPrefManager.SetUpgradeTyre (Carcount, Speedcomma);
+		float Level = PlayerPrefManager.GetUpgradeTyre (Carcount);
+		int Price = (int)(30 + (Level * 30));
+		if (Cash >= Price) {
+			Level += 1;
+			PlayerPrefManager.SetUpgradeTyre (Carcount, Level);
 
 			//remove the coins ffor this upgradation
-			Cash -= CompleteSpeedCash;
+			Cash -= Price;
 			PlayerPrefManager.RemainingCash (Cash);
 			SeletedCarDetail (Carcount);
 			CashT.text = "" + PlayerPrefManager.GetCurrentCash ();
