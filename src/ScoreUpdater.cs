@@ -20,7 +20,7 @@ public class ScoreUpdater : MonoBehaviour
     public GameObject TyreIcon;
     private int SkidmarksScore;
     public Text Skidtext;
-    int temp;
+    int skidCalls;
     public Image SkidCounter;
     public Text GamestatusText;
     public Text CPositionsText;
@@ -65,9 +65,8 @@ public class ScoreUpdater : MonoBehaviour
 
     public void AddSkidMarkScore()
     {
-        // temp counts skid calls; only a call made while no timer runs starts skidTimer, others
-        // just add to the count.
-        temp = temp + 1;
+        // Only a call made while no timer runs starts skidTimer; others just add to the count.
+        skidCalls = skidCalls + 1;
         if (TimeStart)
             StartCoroutine(skidTimer());
     }
@@ -107,9 +106,9 @@ public class ScoreUpdater : MonoBehaviour
     {
         // Integer division: 1250 skid calls give 2 points and the other 250 are dropped by the
         // reset below.
-        temp = temp / 500;
-        SkidmarksScore = SkidmarksScore + temp;
-        temp = 0;
+        skidCalls = skidCalls / 500;
+        SkidmarksScore = SkidmarksScore + skidCalls;
+        skidCalls = 0;
         Skidtext.text = string.Empty;
         cashTxt.text = string.Empty + SkidmarksScore;
     }
