@@ -99,7 +99,7 @@ public class PosuePanel : MonoBehaviour
         else if (PlayerPrefManager.GetMode() == 1)
         {
             // Champion is checked before lose, so a champion result always shows ChampPanel.
-            if (checkWin.GetChampio() == false)
+            if (checkWin.GetChampion() == false)
             {
                 if (checkWin.GetLose() == false)
                 {
@@ -125,7 +125,7 @@ public class PosuePanel : MonoBehaviour
         }
         else if (PlayerPrefManager.GetMode() == 2)
         {
-            if (checkWin.GetChampio() == false)
+            if (checkWin.GetChampion() == false)
             {
                 if (checkWin.GetLose() == false)
                 { KPanel.SetActive(true); }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Tracks skid score, laps, positions and the race result; PosuePanel reads getGameOver, GetLose
-/// and GetChampio to pick the end panel.
+/// and GetChampion to pick the end panel.
 /// </summary>
 public class ScoreUpdater : MonoBehaviour
 {
@@ -350,7 +350,7 @@ public class ScoreUpdater : MonoBehaviour
     {
         Champion = true;
     }
-    public bool GetChampio()
+    public bool GetChampion()
     {
         return Champion;
     }

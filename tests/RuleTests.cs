@@ -60,7 +60,7 @@ public class RuleTests : Play {
 		var score = Get<ScoreUpdater> ("Canvas");
 		score.UpdateScore (place, new[] { "USA", "Brazil", "China", "Japan (P)", "Rusia", "Germany" }, new float[7], 5);
 		score.UpdateScore (1, new string[6], new float[7], 5);
-		Assert.Equal ((cash, lose, champion, nextStage), (Pref ("CurrentCash"), score.GetLose (), score.GetChampio (), Pref ("SelectedStage")));
+		Assert.Equal ((cash, lose, champion, nextStage), (Pref ("CurrentCash"), score.GetLose (), score.GetChampion (), Pref ("SelectedStage")));
 		Assert.True (score.getGameOver ());
 	}
 
