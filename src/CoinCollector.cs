@@ -66,7 +66,7 @@ public class CoinCollector : MonoBehaviour {
 				opp = 1;
 				PlayerPrefManager.SetCurrentLap (Laps);
 				PlayerPrefManager.SetOpp (opp);
-				Carsname [0] = PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+				Carsname [0] = PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 				Carsname [1] = "Pakistan";
 			}
 			PlayerCar ();
@@ -99,7 +99,7 @@ public class CoinCollector : MonoBehaviour {
 		this.opp = opp;
 		PlayerPrefManager.SetCurrentLap (Laps);
 		PlayerPrefManager.SetOpp (opp);
-		Carsname [0] = PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		Carsname [0] = PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		Carsname [2] = PlayerPrefManager.GetCarsname(PlayerPrefManager.Get2ndCarGroup());
 		Carsname [1] = "Pakistan";
 		Carsname [3] = PlayerPrefManager.GetCarsname(PlayerPrefManager.Get3rdCarGroup());

@@ -46,10 +46,10 @@ public class KnockoutHandler : MonoBehaviour {
 	void QualifyingCarsFlag2(){		
 		// Slot 3 shows the player's flag. Group and country values index Cflags directly.
 		Stage2Panel [3].sprite = Cflags [PlayerPrefManager.Getcountry ()];
-		Stage2Panel [0].sprite = Cflags [PlayerPrefManager.GetIstCarGroup()];
+		Stage2Panel [0].sprite = Cflags [PlayerPrefManager.Get1stCarGroup()];
 		Stage2Panel [1].sprite = Cflags [PlayerPrefManager.Get2ndCarGroup()];
 		Stage2Panel [2].sprite = Cflags [PlayerPrefManager.Get3rdCarGroup()];
-		PositionsName [0].text = ""+PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		PositionsName [0].text = ""+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		PositionsName [1].text = ""+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get2ndCarGroup());
 		PositionsName [2].text = ""+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get3rdCarGroup());
 	}

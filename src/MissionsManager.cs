@@ -87,12 +87,12 @@ public class MissionsManager : MonoBehaviour {
 			Show2nd3rdStage ();
 		}else if(PlayerPrefManager.GetSelectedStage () == 3) {
 			// Final stage: one opponent, matching opp 1 in CoinCollector.
-			TAicars [PlayerPrefManager.GetIstCarGroup ()].SetActive (true);
+			TAicars [PlayerPrefManager.Get1stCarGroup ()].SetActive (true);
 		}
 	}
 	void Show2nd3rdStage(){
 		// Group values index TAicars directly, so TAicars must cover every group value used.
-		TAicars [PlayerPrefManager.GetIstCarGroup ()].SetActive (true);
+		TAicars [PlayerPrefManager.Get1stCarGroup ()].SetActive (true);
 		TAicars [PlayerPrefManager.Get2ndCarGroup ()].SetActive (true);
 		TAicars [PlayerPrefManager.Get3rdCarGroup ()].SetActive (true);
 	}

@@ -223,7 +223,7 @@ public static class PlayerPrefManager
         return PlayerPrefs.GetInt("SelectedStage");
     }
     //For Tournament
-    public static void SetIstCarGroup(int index)
+    public static void Set1stCarGroup(int index)
     {
         // The three tournament groups hold GetCarsindex values written by
         // ScoreUpdater.WinLoseDecider.
@@ -315,7 +315,7 @@ public static class PlayerPrefManager
     }
 
 
-    public static int GetIstCarGroup()
+    public static int Get1stCarGroup()
     {
         return PlayerPrefs.GetInt("TIstCar");
     }

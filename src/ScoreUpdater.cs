@@ -368,7 +368,7 @@ public class ScoreUpdater : MonoBehaviour
                 index = PlayerPrefManager.GetCarsindex(carsname[i]);
                 if (CounterForPlayers == 1)
                 {
-                    PlayerPrefManager.SetIstCarGroup(index);
+                    PlayerPrefManager.Set1stCarGroup(index);
                     CounterForPlayers += 1;
                 }
                 else if (CounterForPlayers == 2)

@@ -92,11 +92,11 @@ public class TournamentManager : MonoBehaviour {
 		Stage1Panel [3].sprite = Cflags[PlayerPrefManager.Getcountry ()];
 
 
-		Stage1Panel [0].sprite = Cflags [PlayerPrefManager.GetIstCarGroup ()];
+		Stage1Panel [0].sprite = Cflags [PlayerPrefManager.Get1stCarGroup ()];
 		Stage1Panel [1].sprite = Cflags [PlayerPrefManager.Get2ndCarGroup ()];
 		Stage1Panel [2].sprite = Cflags [PlayerPrefManager.Get3rdCarGroup ()];
 
-		PositionsName [0].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		PositionsName [0].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		PositionsName [1].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get2ndCarGroup());
 		PositionsName [2].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get3rdCarGroup());
 	}
@@ -122,10 +122,10 @@ public class TournamentManager : MonoBehaviour {
 		Stage2Panel [3].sprite = Cflags[PlayerPrefManager.Getcountry ()];
 
 
-		Stage2Panel [0].sprite = Cflags [PlayerPrefManager.GetIstCarGroup ()];
+		Stage2Panel [0].sprite = Cflags [PlayerPrefManager.Get1stCarGroup ()];
 		Stage2Panel [1].sprite = Cflags [PlayerPrefManager.Get2ndCarGroup ()];
 		Stage2Panel [2].sprite = Cflags [PlayerPrefManager.Get3rdCarGroup ()];
-		PositionsName [0].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		PositionsName [0].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		PositionsName [1].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get2ndCarGroup());
 		PositionsName [2].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get3rdCarGroup());
 	}
@@ -137,9 +137,9 @@ public class TournamentManager : MonoBehaviour {
 		stage3Panel [0].sprite = Cflags[PlayerPrefManager.Getcountry ()];
 
 
-		stage3Panel [1].sprite = Cflags [PlayerPrefManager.GetIstCarGroup ()];
+		stage3Panel [1].sprite = Cflags [PlayerPrefManager.Get1stCarGroup ()];
 
-		PositionsName [0].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		PositionsName [0].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		// The second name is the player's country entry.
 		PositionsName [1].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Getcountry());
 	}
@@ -159,7 +159,7 @@ public class TournamentManager : MonoBehaviour {
 	/// </summary>
 	public void EliminationPanelDet(bool final)
 	{
-		Imgs [0].sprite = Cflags [PlayerPrefManager.GetIstCarGroup ()];
+		Imgs [0].sprite = Cflags [PlayerPrefManager.Get1stCarGroup ()];
 
 		if (!final) {
 
@@ -167,7 +167,7 @@ public class TournamentManager : MonoBehaviour {
 			Imgs [2].sprite = Cflags [PlayerPrefManager.Get3rdCarGroup ()];
 		}
 
-		CPositionsName [0].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		CPositionsName [0].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		if (!final) {
 			CPositionsName [1].text = string.Empty + PlayerPrefManager.GetCarsname (PlayerPrefManager.Get2ndCarGroup ());
 			CPositionsName [2].text = string.Empty + PlayerPrefManager.GetCarsname (PlayerPrefManager.Get3rdCarGroup ());
@@ -180,12 +180,12 @@ public class TournamentManager : MonoBehaviour {
 	/// </summary>
 	public void ChampionDetails()
 	{
-		Imgs [1].sprite = Cflags [PlayerPrefManager.GetIstCarGroup()];
+		Imgs [1].sprite = Cflags [PlayerPrefManager.Get1stCarGroup()];
 		Imgs [2].sprite = Cflags [PlayerPrefManager.Get2ndCarGroup ()];
 
 		Imgs [0].sprite = Cflags [PlayerPrefManager.Getcountry ()];
 
-		CPositionsName [1].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.GetIstCarGroup());
+		CPositionsName [1].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get1stCarGroup());
 		CPositionsName [2].text = string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Get2ndCarGroup());
 		CPositionsName [0].text =  string.Empty+PlayerPrefManager.GetCarsname(PlayerPrefManager.Getcountry());
 	}
