@@ -31,33 +31,33 @@ public class ObjectiveManager : MonoBehaviour {
 	}
 	public void PlayBtnClicked () {
 		PlayerPrefManager.SetMode (0);
-		int i = PlayerPrefManager.GetCurrentCash ();
+		int cash = PlayerPrefManager.GetCurrentCash ();
 		int m = PlayerPrefManager.GetSelectedMission(); 
 		// Missions 0 and 4 are free. Fees are 300, 900 and 1200 for missions 1 to 3. Cash must
 		// exceed the fee, so an equal balance fails. Any other mission number does nothing.
 		if (m == 0 || m == 4) {
 			StartGame ();
 		} else if (m == 1) {
-			if (i > 300) {
+			if (cash > 300) {
 				// RemainingCash receives the new balance, e.g. 1000 - 300 = 700.
-				i = i - 300;
-				PlayerPrefManager.RemainingCash(i);
+				cash = cash - 300;
+				PlayerPrefManager.RemainingCash(cash);
 				StartGame();
 			} else {
 				StartCoroutine (ShowWarning());
 			}
 		}else if(m == 2){
-			if (i > 900) {
-				i = i - 900;
-				PlayerPrefManager.RemainingCash (i);
+			if (cash > 900) {
+				cash = cash - 900;
+				PlayerPrefManager.RemainingCash (cash);
 				StartGame ();
 			} else {
 				StartCoroutine (ShowWarning());
 			}
 		} else if (m == 3) {
-			if (i > 1200) {
-				i = i - 1200;
-				PlayerPrefManager.RemainingCash (i);
+			if (cash > 1200) {
+				cash = cash - 1200;
+				PlayerPrefManager.RemainingCash (cash);
 				StartGame ();
 			} else {
 				StartCoroutine (ShowWarning());
@@ -79,8 +79,8 @@ public class ObjectiveManager : MonoBehaviour {
 	public void StartGame (){
 		// Needs UiNavigator and LoadingScreen on this same GameObject.
 		UiNavigator transitionUi = GetComponent<UiNavigator> ();
-		LoadingScreen searchData = GetComponent<LoadingScreen> ();
+		LoadingScreen loadingScreen = GetComponent<LoadingScreen> ();
 		transitionUi.NextScreen ();
-		searchData.Func ();
+		loadingScreen.Func ();
 	}
 }
