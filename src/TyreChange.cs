@@ -4,7 +4,7 @@ public class TyreChange : MonoBehaviour {
 	public GameObject Dir;
 	public GameObject checks;
 	public GameObject Damage;
-	ScoreUpdater TyreIcon;
+	ScoreUpdater scoreUpdater;
 
 	// Use this for initialization
 	void Start () {
@@ -21,8 +21,8 @@ public class TyreChange : MonoBehaviour {
 		{
 			Dir.SetActive (true);
 			checks.SetActive (true);
-			TyreIcon = Damage.GetComponent<ScoreUpdater> ();
-			TyreIcon.changeTyres ();
+			scoreUpdater = Damage.GetComponent<ScoreUpdater> ();
+			scoreUpdater.changeTyres ();
 			Destroy (gameObject);
 		}
 	}
