@@ -10,15 +10,15 @@ public class KnockoutHandler : MonoBehaviour {
 	/// <summary>
 	/// Starts true so SetNextRoundOpponents acts only once per scene.
 	/// </summary>
-	bool Gameover;
+	bool CanAdvance;
 	public GameObject[] WinnOver = new GameObject[2];
 	// Use this for initialization
 	void Start () {
-		Gameover = true;
+		CanAdvance = true;
 	}
 	public void SetNextRoundOpponents(){
-		if (Gameover) {
-			Gameover = false;
+		if (CanAdvance) {
+			CanAdvance = false;
 			// Only stage 0 advances here, to stage 1.
 			if (PlayerPrefManager.GetSelectedStage () == 0) {
 				Stages.SetActive (true);

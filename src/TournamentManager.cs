@@ -19,21 +19,21 @@ public class TournamentManager : MonoBehaviour {
 	public Image[] Imgs1 = new Image[3];
 	public Text[] CPositionsName1 = new Text[3];
 
-	bool Gameover;
+	bool CanAdvance;
 
 
 	// Use this for initialization
 	void Start () {
 		// Lets SetNextRoundOpponents run only once per scene load, so the saved stage cannot
 		// advance twice.
-		Gameover = true;
+		CanAdvance = true;
 	}
 
 	public void SetNextRoundOpponents()
 	{
 
-		if (Gameover) {
-			Gameover = false;
+		if (CanAdvance) {
+			CanAdvance = false;
 
 			// Each branch advances the saved stage, so the next load shows the next bracket. At
 			// stage 3 or higher nothing is shown.
