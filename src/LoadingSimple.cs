@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
 
 public class LoadingSimple : MonoBehaviour {
 	public GameObject  LoadingPanel,RcCamera,RCanvas;
-	RCC_Camera Unpause;
-	PosuePanel Backbt;
+	RCC_Camera RaceCamera;
+	PosuePanel PauseMenu;
 	/// <summary>
 	/// Frame countdowns are set to 60 and act when they reach 1, so the loading panel stays up
 	/// about 59 frames first.
@@ -15,11 +15,11 @@ public class LoadingSimple : MonoBehaviour {
 			RestartCount -= 1;
 		}
 		else if(RestartCount == 1){
-			Unpause = RcCamera.GetComponent<RCC_Camera>();
-			Backbt = RCanvas.GetComponent<PosuePanel>();
-			Unpause.UnPauseScene();
-			Unpause.Distroy();
-			Backbt.BackButtonClick();
+			RaceCamera = RcCamera.GetComponent<RCC_Camera>();
+			PauseMenu = RCanvas.GetComponent<PosuePanel>();
+			RaceCamera.UnPauseScene();
+			RaceCamera.Distroy();
+			PauseMenu.BackButtonClick();
 			// The scene load replaces this object, so the counter is never cleared.
 			SceneManager.LoadScene ("TruckSim");
         	Handheld.StopActivityIndicator();
@@ -29,9 +29,9 @@ public class LoadingSimple : MonoBehaviour {
 			GameOverCount -= 1;
 		}
 		else if(GameOverCount == 1){
-			Unpause = RcCamera.GetComponent<RCC_Camera>();
-			Backbt = RCanvas.GetComponent<PosuePanel>();
-			Unpause.UnPauseScene();
+			RaceCamera = RcCamera.GetComponent<RCC_Camera>();
+			PauseMenu = RCanvas.GetComponent<PosuePanel>();
+			RaceCamera.UnPauseScene();
 			// Unlike restart, this only unpauses and then returns to "Gerag".
 			SceneManager.LoadScene ("Gerag");
         	Handheld.StopActivityIndicator();
