@@ -129,9 +129,9 @@ public class ScoreUpdater : MonoBehaviour
     }
     public void CurrntStops()
     {
-        int d = PlayerPrefManager.GetCurrentLap();
-        LapsText.text = string.Empty + countStops + "/" + d;
-        if (countStops < d)
+        int laps = PlayerPrefManager.GetCurrentLap();
+        LapsText.text = string.Empty + countStops + "/" + laps;
+        if (countStops < laps)
             countStops += 1;
     }
 
@@ -354,14 +354,14 @@ public class ScoreUpdater : MonoBehaviour
     {
         return Champion;
     }
-    void WinLoseDecider(int j, string[] carsname)
+    void WinLoseDecider(int places, string[] carsname)
     {
         int index;
         int CounterForPlayers = 1;
         // Skips the player's entry (country name plus " (P)") and stores at most three rival
-        // indices in order; with j = 2 only the first group is written, so the second and third
-        // keep earlier values.
-        for (int i = 0; i < j; i++)
+        // indices in order; with places = 2 only the first group is written, so the second and
+        // third keep earlier values.
+        for (int i = 0; i < places; i++)
         {
             if (PlayerPrefManager.GetCarsname(PlayerPrefManager.Getcountry()) + " (P)" != carsname[i])
             {
